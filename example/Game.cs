@@ -29,8 +29,8 @@ public static class Game
 		Action events = null;
 		switch (words[0])
 		{
-			case "wait":
-				for (int n = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / PlayerLoop.deltaTime); n > 0; n--) Frame(null);
+			case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+				for (int n = (int)Math.Round(seconds / PlayerLoop.deltaTime); n > 0; n--) Frame(null);
 				return;
 			case "hold" when Enum.TryParse(arg, out KeyCode key):
 				Input.Hold(key);
