@@ -26,10 +26,10 @@ public class action : MonoBehaviour {
 	public Text sliderblood2Text;
 	bool toFront = false;
 	bool moveToself = false;
-	bool destory = false;
+	bool spawnMagic = false;
 	bool minusLife = false;
 	bool flyToFront=false;
-	bool flyOk=false;
+	bool battleOver=false;
 	// Use this for initialization
 	void Start () {
 	    anim = man.GetComponent<Animator>();
@@ -59,7 +59,7 @@ public class action : MonoBehaviour {
 	}
 	IEnumerator wait2(float time){
 		yield return new WaitForSeconds(time);
-		destory= true;
+		spawnMagic= true;
 	}
 	IEnumerator wait3(float time){
 		yield return new WaitForSeconds(time);
@@ -71,7 +71,7 @@ public class action : MonoBehaviour {
 	}
 	IEnumerator wait5(float time){
 		yield return new WaitForSeconds(time);
-		flyOk = true;
+		battleOver = true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -80,10 +80,10 @@ public class action : MonoBehaviour {
 		// click.
 		if(stateInfo.IsName("Standing_2H_Magic_Attack_01")==true)
 			anim.SetInteger("Action",0);
-		if (destory) {
+		if (spawnMagic) {
 			Vector3 pos=fenghuang.transform.position;
 			Instantiate(magic,pos,Quaternion.identity);
-			destory=false;
+			spawnMagic=false;
 			StartCoroutine(wait3(0.9f));
 		}
 		if(minusLife){
@@ -121,8 +121,8 @@ public class action : MonoBehaviour {
 		}
 	}
 	void OnGUI (){
-		// Victory shows when this slider reaches 0. The enemies are removed only after flyOk is
-		// set 2s later.
+		// Victory shows when this slider reaches 0. The enemies are removed only after battleOver
+		// is set 2s later.
 		if (sliderblood.value==0) {
 			GUIStyle fontStyle2 = new GUIStyle();   
 			fontStyle2.normal.background =null;    
@@ -131,7 +131,7 @@ public class action : MonoBehaviour {
 			
 			GUI.Label( new Rect(200, 100, 80, 60), "战斗胜利！", fontStyle2);  
 			StartCoroutine(wait5(2f));
-			if(flyOk==true){
+			if(battleOver==true){
 				Destroy(Enemy1);
 				Destroy(Enemy2);
 				Destroy(Enemy3);
@@ -141,7 +141,7 @@ public class action : MonoBehaviour {
 			}
 		}
 		// When the second health slider reaches 0, the hero plays Action 3 and the game returns to
-		// Menu once flyOk is set.
+		// Menu once battleOver is set.
 		if (sliderblood2.value==0) {
 			anim.SetInteger("Action",3);
 			GUIStyle fontStyle2 = new GUIStyle();   
@@ -151,7 +151,7 @@ public class action : MonoBehaviour {
 			
 			GUI.Label( new Rect(200, 100, 80, 60), "战斗失败！", fontStyle2);  
 			StartCoroutine(wait5(2f));
-			if(flyOk==true){
+			if(battleOver==true){
 				Application.LoadLevel("Menu");
 			}
 			

@@ -26,12 +26,12 @@ public class actioncat : MonoBehaviour {
 	public GameObject d4;
 	public GameObject d5;
 	public GameObject d6;
-	bool isflash;
-	bool isflash1;
-	bool isflash2;
-	bool isflash3;
-	bool isflash4;
-	bool isflash5;
+	bool minusLife2;
+	bool toFront;
+	bool spawnMagic;
+	bool minusLife;
+	bool flyToFront;
+	bool battleOver;
 	// Use this for initialization
 	void Start () {
         anim = man.GetComponent<Animator>();
@@ -51,27 +51,27 @@ public class actioncat : MonoBehaviour {
 	
     IEnumerator wait(float time) {
         yield return new WaitForSeconds(time);
-		isflash = true;
+		minusLife2 = true;
     }
 	IEnumerator wait1(float time) {
         yield return new WaitForSeconds(time);
-		isflash1 = true;
+		toFront = true;
     }
 	IEnumerator wait2(float time) {
         yield return new WaitForSeconds(time);
-		isflash2 = true;
+		spawnMagic = true;
     }
 	IEnumerator wait3(float time) {
         yield return new WaitForSeconds(time);
-		isflash3 = true;
+		minusLife = true;
     }
 	IEnumerator wait4(float time) {
         yield return new WaitForSeconds(time);
-		isflash4 = true;
+		flyToFront = true;
     }
 	IEnumerator wait5(float time) {
         yield return new WaitForSeconds(time);
-		isflash5 = true;
+		battleOver = true;
     }
 	// Update is called once per frame
 	void Update () {
@@ -84,15 +84,15 @@ public class actioncat : MonoBehaviour {
         }
 		// Each flag is set by its wait coroutine and cleared here, so each step runs once per
 		// frame it is raised.
-		if(isflash2 == true)
+		if(spawnMagic == true)
 		{
 			Vector3 v3;//定义位置
 			v3 = cat.transform.position;
 			Instantiate(magic, v3, Quaternion.identity);
-			isflash2 = false;
+			spawnMagic = false;
 			StartCoroutine(this.wait3(0.9f));
 		}
-		if(isflash3 == true)
+		if(minusLife == true)
 		{
 			// The cat loses 50 health and the player 20 mana per cast, so two casts take a full
 			// 100 health bar to 0.
@@ -100,35 +100,35 @@ public class actioncat : MonoBehaviour {
 			sliderbloodText.text = sliderblood.value + "/100";
 			slidermana.value -= 20;
 			slidermanaText.text = slidermana.value + "/100";
-			isflash3 = false;
+			minusLife = false;
 			StartCoroutine(this.wait1(1.0f));
 		}
 		// The cat's counterattack: its effect lands on the player 2.3 seconds after it starts
 		// flying, and the damage comes 6 seconds after.
-		if(isflash1 == true)
+		if(toFront == true)
 		{
             nim.SetInteger("fly", 1);
 			StartCoroutine(this.wait4(2.3f));
 			StartCoroutine(this.wait(6f));
-			isflash1 = false;
+			toFront = false;
 			
 		}
-		if(isflash4 == true)
+		if(flyToFront == true)
 		{
 			Vector3 v3;//定义位置
 			v3 = man.transform.position;
 			Instantiate(magic2, v3, Quaternion.identity);
 			nim.SetInteger("fly", 0);
-			isflash4 = false;
+			flyToFront = false;
 		}
-		if (isflash == true)
+		if (minusLife2 == true)
         {
 			// The player loses 20 health and 2 mana per counterattack.
 			sliderblood2.value -= 20;
 			sliderblood2Text.text = sliderblood2.value + "/100";
 			slidermana2.value -= 2;
 			slidermana2Text.text = slidermana2.value + "/100";
-			isflash = false;
+			minusLife2 = false;
 			
 		}
 	}
@@ -146,7 +146,7 @@ public class actioncat : MonoBehaviour {
 			// OnGUI runs several times a frame, so a new wait5 starts on each call while the bar
 			// stays at 0; the first to finish allows the cleanup.
 			StartCoroutine(this.wait5(2.0f));
-			if(isflash5 == true)
+			if(battleOver == true)
 			{
 				Destroy(d1);
 				Destroy(d2);
@@ -166,7 +166,7 @@ public class actioncat : MonoBehaviour {
 			bb.fontSize = 40;       //当然，这是字体大小 
 			GUI.Label (new Rect(200,100,80,60),"战斗失败！",bb);
 			StartCoroutine(this.wait5(2.0f));
-			if(isflash5 == true)
+			if(battleOver == true)
 			{
 				Application.LoadLevel("Menu");
 			}

@@ -22,12 +22,12 @@ public class gongji : MonoBehaviour {
 	public Text sliderbloodText;
 	public Text slidermana2Text;
 	public Text sliderblood2Text;
-	bool isflash5;
-	bool isflash ;
-	bool isflash1 ;
-	bool isflash2 ;
-	bool isflash3 ;
-	bool isflash4;
+	bool battleOver;
+	bool moveToself ;
+	bool toFront ;
+	bool spawnMagic ;
+	bool minusLife ;
+	bool flyToFront;
 	// Use this for initialization
 	void Start () {
         anim = man.GetComponent<Animator>();
@@ -44,27 +44,27 @@ public class gongji : MonoBehaviour {
 	
     IEnumerator wait(float time) {
         yield return new WaitForSeconds(time);
-		isflash = true;
+		moveToself = true;
     }
 	IEnumerator wait1(float time) {
         yield return new WaitForSeconds(time);
-		isflash1 = true;
+		toFront = true;
     }
 	IEnumerator wait2(float time) {
         yield return new WaitForSeconds(time);
-		isflash2 = true;
+		spawnMagic = true;
     }
 	IEnumerator wait3(float time) {
         yield return new WaitForSeconds(time);
-		isflash3 = true;
+		minusLife = true;
     }
 	IEnumerator wait4(float time) {
         yield return new WaitForSeconds(time);
-		isflash4 = true;
+		flyToFront = true;
     }
 	IEnumerator wait5(float time) {
         yield return new WaitForSeconds(time);
-		isflash5 = true;
+		battleOver = true;
     }
 	// Update is called once per frame
 	void Update () {
@@ -73,33 +73,33 @@ public class gongji : MonoBehaviour {
         {
             anim.SetInteger("Action", 0);
         }
-		if(isflash2 == true)
+		if(spawnMagic == true)
 		{
 			Vector3 v3;//定义位置
 			v3 = fenghuang.transform.position;
 			Instantiate(magic, v3, Quaternion.identity);
-			isflash2 = false;
+			spawnMagic = false;
 			StartCoroutine(this.wait3(0.9f));
 		}
-		if(isflash3 == true)
+		if(minusLife == true)
 		{
 			// Each hit takes 10 from the phoenix, so ten hits empty a 100 bar.
 			sliderblood.value -= 10;
 			sliderbloodText.text = sliderblood.value + "/100";
-			isflash3 = false;
+			minusLife = false;
 			StartCoroutine(this.wait1(1.0f));
 		}
 		// Counterattack: the phoenix moves to the player at 2.3 seconds and moves back at 4.4
 		// seconds.
-		if(isflash1 == true)
+		if(toFront == true)
 		{
             nim.SetInteger("fly", 1);
 			StartCoroutine(this.wait4(2.3f));
 			StartCoroutine(this.wait(4.4f));
-			isflash1 = false;
+			toFront = false;
 			
 		}
-		if(isflash4 == true)
+		if(flyToFront == true)
 		{
 			// Moves by (-25,-10,0) in local space; it is undone by (25,10,0) below, so the two
 			// values must match.
@@ -110,12 +110,12 @@ public class gongji : MonoBehaviour {
 			slidermana2.value -= 2;
 			slidermana2Text.text = slidermana2.value + "/100";
 			nim.SetInteger("fly", 0);
-			isflash4 = false;
+			flyToFront = false;
 		}
-        if (isflash == true)
+        if (moveToself == true)
         {
 			fenghuang.transform.Translate(25,10,0);
-			isflash = false;
+			moveToself = false;
 			
 		}
 	}
@@ -130,7 +130,7 @@ public class gongji : MonoBehaviour {
 			bb.fontSize = 40;       //当然，这是字体大小 
 			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",bb);
 			StartCoroutine(this.wait5(2.0f));
-			if(isflash5 == true)
+			if(battleOver == true)
 			{
 				Destroy(d1);
 				Destroy(d2);
@@ -150,7 +150,7 @@ public class gongji : MonoBehaviour {
 			bb.fontSize = 40;       //当然，这是字体大小 
 			GUI.Label (new Rect(200,100,80,60),"战斗失败！",bb);
 			StartCoroutine(this.wait5(2.0f));
-			if(isflash5 == true)
+			if(battleOver == true)
 			{
 				Application.LoadLevel("Menu");
 			}
