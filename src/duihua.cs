@@ -7,8 +7,8 @@ using System.Collections;
 public class duihua : MonoBehaviour {
 	public GameObject canvas;
 	public float time;
-	bool isflash;
-	bool isflash1;
+	bool showCanvas;
+	bool hideCanvas;
 	// Use this for initialization
 	void Start () {
 		canvas.SetActive(false);
@@ -16,24 +16,24 @@ public class duihua : MonoBehaviour {
 	}
 	IEnumerator wait(float time) {
         yield return new WaitForSeconds(time);
-		isflash = true;
+		showCanvas = true;
     }
 	IEnumerator wait1(float time) {
         yield return new WaitForSeconds(time);
-		isflash1 = true;
+		hideCanvas = true;
     }
 	// Update is called once per frame
 	void Update () {
-		// Checked first so that clearing isflash stops the canvas from being shown again.
-		if(isflash1 == true)
+		// Checked first so that clearing showCanvas stops the canvas from being shown again.
+		if(hideCanvas == true)
 		{
-			isflash=false;
+			showCanvas=false;
 			canvas.SetActive(false);
 		}
-		if(isflash == true)
+		if(showCanvas == true)
 		{
 			canvas.SetActive(true);
-			// Runs on every frame while isflash is set, so several wait1 coroutines may be
+			// Runs on every frame while showCanvas is set, so several wait1 coroutines may be
 			// started.
 			StartCoroutine(this.wait1(1.8f));
 		}

@@ -8,14 +8,14 @@ public class end : MonoBehaviour {
 	public GameObject taizi;
 	public GameObject xuannv;
 	public GameObject man;
-	bool isflash = false;
+	bool loadEnd = false;
 	// Use this for initialization
 	void Start () {
 	
 	}
 	IEnumerator wait(float time) {
         yield return new WaitForSeconds(time);
-		isflash = true;
+		loadEnd = true;
     }
 	void OnTriggerStay(Collider other) {
 		xuannv.SetActive(false);
@@ -33,7 +33,7 @@ public class end : MonoBehaviour {
 	void Update () {
 		// Stays true after the delay, so LoadLevel is called on every frame until the scene
 		// changes.
-		if(isflash == true)
+		if(loadEnd == true)
 		{
 			Application.LoadLevel("end");
 		}
