@@ -81,8 +81,7 @@ public class action : MonoBehaviour {
 		if(stateInfo.IsName("Standing_2H_Magic_Attack_01")==true)
 			anim.SetInteger("Action",0);
 		if (spawnMagic) {
-			Vector3 pos=fenghuang.transform.position;
-			Instantiate(magic,pos,Quaternion.identity);
+			Instantiate(magic,fenghuang.transform.position,Quaternion.identity);
 			spawnMagic=false;
 			StartCoroutine(wait3(0.9f));
 		}

@@ -75,9 +75,7 @@ public class gongji : MonoBehaviour {
         }
 		if(spawnMagic == true)
 		{
-			Vector3 v3;//定义位置
-			v3 = fenghuang.transform.position;
-			Instantiate(magic, v3, Quaternion.identity);
+			Instantiate(magic, fenghuang.transform.position, Quaternion.identity);
 			spawnMagic = false;
 			StartCoroutine(this.wait3(0.9f));
 		}

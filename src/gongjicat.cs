@@ -75,9 +75,7 @@ public class gongjicat : MonoBehaviour {
         }
 		if(spawnMagic == true)
 		{
-			Vector3 v3;//定义位置
-			v3 = cat.transform.position;
-			Instantiate(magic, v3, Quaternion.identity);
+			Instantiate(magic, cat.transform.position, Quaternion.identity);
 			spawnMagic = false;
 			StartCoroutine(this.wait3(0.9f));
 		}
@@ -101,9 +99,7 @@ public class gongjicat : MonoBehaviour {
 		}
 		if(flyToFront == true)
 		{
-			Vector3 v3;//定义位置
-			v3 = man.transform.position;
-			Instantiate(magic2, v3, Quaternion.identity);
+			Instantiate(magic2, man.transform.position, Quaternion.identity);
 			nim.SetInteger("fly", 0);
 			flyToFront = false;
 		}
