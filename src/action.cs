@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class action : MonoBehaviour {
 	private Animator anim;
-	private Animator nim;
+	private Animator enemyAnim;
 	public GameObject man;
 	public GameObject fenghuang;
 	public GameObject magic;
@@ -33,7 +33,7 @@ public class action : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    anim = man.GetComponent<Animator>();
-		 nim = fenghuang.GetComponent<Animator>();
+		 enemyAnim = fenghuang.GetComponent<Animator>();
 	}
 	/// <summary>
 	/// Only an object tagged "fashu" casts.
@@ -95,7 +95,7 @@ public class action : MonoBehaviour {
 			StartCoroutine(wait1(1f));
 		}
 		if (toFront) {
-			nim.SetInteger("fly",1);
+			enemyAnim.SetInteger("fly",1);
 			StartCoroutine(wait4(2.3f));
 			StartCoroutine(wait(4.4f));
 			toFront=false;		
@@ -109,7 +109,7 @@ public class action : MonoBehaviour {
 			sliderblood2Text.text=sliderblood2.value+"/100";
 			slidermana2.value -= 2;
 			slidermana2Text.text=slidermana2.value+"/100";
-			nim.SetInteger("fly",0);
+			enemyAnim.SetInteger("fly",0);
 			flyToFront=false;		
 			
 		}

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class actioncat : MonoBehaviour {
 	Animator anim;
-    Animator nim;
+    Animator enemyAnim;
     public GameObject man;
     public GameObject cat;
     public GameObject magic;
@@ -35,7 +35,7 @@ public class actioncat : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         anim = man.GetComponent<Animator>();
-        nim = cat.GetComponent<Animator>();
+        enemyAnim = cat.GetComponent<Animator>();
 	}
     /// <summary>
     /// Only acts when this object is tagged "fashu"; the effect spawns 1.7 seconds after the cast
@@ -105,7 +105,7 @@ public class actioncat : MonoBehaviour {
 		// flying, and the damage comes 6 seconds after.
 		if(toFront == true)
 		{
-            nim.SetInteger("fly", 1);
+            enemyAnim.SetInteger("fly", 1);
 			StartCoroutine(this.wait4(2.3f));
 			StartCoroutine(this.wait(6f));
 			toFront = false;
@@ -114,7 +114,7 @@ public class actioncat : MonoBehaviour {
 		if(flyToFront == true)
 		{
 			Instantiate(magic2, man.transform.position, Quaternion.identity);
-			nim.SetInteger("fly", 0);
+			enemyAnim.SetInteger("fly", 0);
 			flyToFront = false;
 		}
 		if (minusLife2 == true)

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class gongji : MonoBehaviour {
 	Animator anim;
-    Animator nim;
+    Animator enemyAnim;
     public GameObject man;
     public GameObject fenghuang;
     public GameObject magic;
@@ -31,7 +31,7 @@ public class gongji : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         anim = man.GetComponent<Animator>();
-        nim = fenghuang.GetComponent<Animator>();
+        enemyAnim = fenghuang.GetComponent<Animator>();
 	}
     public void Click() {
         // Only acts when this object is tagged "gongji".
@@ -91,7 +91,7 @@ public class gongji : MonoBehaviour {
 		// seconds.
 		if(toFront == true)
 		{
-            nim.SetInteger("fly", 1);
+            enemyAnim.SetInteger("fly", 1);
 			StartCoroutine(this.wait4(2.3f));
 			StartCoroutine(this.wait(4.4f));
 			toFront = false;
@@ -107,7 +107,7 @@ public class gongji : MonoBehaviour {
 			sliderblood2Text.text = sliderblood2.value + "/100";
 			slidermana2.value -= 2;
 			slidermana2Text.text = slidermana2.value + "/100";
-			nim.SetInteger("fly", 0);
+			enemyAnim.SetInteger("fly", 0);
 			flyToFront = false;
 		}
         if (moveToself == true)

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class gongjicat : MonoBehaviour {
 	Animator anim;//人物动作
-    Animator nim;//猫动作
+    Animator enemyAnim;//猫动作
     public GameObject man;//人物
     public GameObject cat;//猫
     public GameObject magic;
@@ -32,7 +32,7 @@ public class gongjicat : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         anim = man.GetComponent<Animator>();
-        nim = cat.GetComponent<Animator>();
+        enemyAnim = cat.GetComponent<Animator>();
 	}
     public void Click() {
         if (this.tag == "gongji")
@@ -89,7 +89,7 @@ public class gongjicat : MonoBehaviour {
 		}
 		if(toFront == true)
 		{
-            nim.SetInteger("fly", 1);
+            enemyAnim.SetInteger("fly", 1);
 			StartCoroutine(this.wait4(2.3f));
 			// The cat's damage lands 6 seconds after the counterattack starts, after its effect at
 			// 2.3 seconds.
@@ -100,7 +100,7 @@ public class gongjicat : MonoBehaviour {
 		if(flyToFront == true)
 		{
 			Instantiate(magic2, man.transform.position, Quaternion.identity);
-			nim.SetInteger("fly", 0);
+			enemyAnim.SetInteger("fly", 0);
 			flyToFront = false;
 		}
         if (minusLife2 == true)
