@@ -123,12 +123,12 @@ public class action : MonoBehaviour {
 		// Victory shows when this slider reaches 0. The enemies are removed only after battleOver
 		// is set 2s later.
 		if (sliderblood.value==0) {
-			GUIStyle fontStyle2 = new GUIStyle();   
-			fontStyle2.normal.background =null;    
-			fontStyle2.normal.textColor= new Color(1, 0, 0);    
-			fontStyle2.fontSize = 40;       
+			GUIStyle labelStyle = new GUIStyle();   
+			labelStyle.normal.background =null;    
+			labelStyle.normal.textColor= new Color(1, 0, 0);    
+			labelStyle.fontSize = 40;       
 			
-			GUI.Label( new Rect(200, 100, 80, 60), "战斗胜利！", fontStyle2);  
+			GUI.Label( new Rect(200, 100, 80, 60), "战斗胜利！", labelStyle);  
 			StartCoroutine(wait5(2f));
 			if(battleOver==true){
 				Destroy(Enemy1);
@@ -143,12 +143,12 @@ public class action : MonoBehaviour {
 		// Menu once battleOver is set.
 		if (sliderblood2.value==0) {
 			anim.SetInteger("Action",3);
-			GUIStyle fontStyle2 = new GUIStyle();   
-			fontStyle2.normal.background =null;    
-			fontStyle2.normal.textColor= new Color(0, 0, 0);    
-			fontStyle2.fontSize = 40;       
+			GUIStyle labelStyle = new GUIStyle();   
+			labelStyle.normal.background =null;    
+			labelStyle.normal.textColor= new Color(0, 0, 0);    
+			labelStyle.fontSize = 40;       
 			
-			GUI.Label( new Rect(200, 100, 80, 60), "战斗失败！", fontStyle2);  
+			GUI.Label( new Rect(200, 100, 80, 60), "战斗失败！", labelStyle);  
 			StartCoroutine(wait5(2f));
 			if(battleOver==true){
 				Application.LoadLevel("Menu");

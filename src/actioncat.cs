@@ -134,11 +134,11 @@ public class actioncat : MonoBehaviour {
 		// minimum is 0.
 		if(sliderblood.value == 0)
 		{
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",labelStyle);
 			// OnGUI runs several times a frame, so a new wait5 starts on each call while the bar
 			// stays at 0; the first to finish allows the cleanup.
 			StartCoroutine(this.wait5(2.0f));
@@ -156,11 +156,11 @@ public class actioncat : MonoBehaviour {
 		{
 			// Action 3 plays the player's defeat animation before returning to the menu.
 			anim.SetInteger("Action", 3);
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗失败！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗失败！",labelStyle);
 			StartCoroutine(this.wait5(2.0f));
 			if(battleOver == true)
 			{

@@ -122,11 +122,11 @@ public class gongji : MonoBehaviour {
 		// When health is exactly 0, shows victory and destroys d1 to d6 after 2 seconds.
 		if(sliderblood.value == 0)
 		{
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",labelStyle);
 			StartCoroutine(this.wait5(2.0f));
 			if(battleOver == true)
 			{
@@ -142,11 +142,11 @@ public class gongji : MonoBehaviour {
 		{
 			// On defeat, plays the player's Action 3 and returns to the menu after 2 seconds.
 			anim.SetInteger("Action", 3);
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗失败！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗失败！",labelStyle);
 			StartCoroutine(this.wait5(2.0f));
 			if(battleOver == true)
 			{

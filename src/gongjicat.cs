@@ -118,11 +118,11 @@ public class gongjicat : MonoBehaviour {
 		// Exactly 0 ends the battle; victory is checked before defeat.
 		if(sliderblood.value == 0)
 		{
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(1,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗胜利！",labelStyle);
 			StartCoroutine(this.wait5(2.0f));
 			if(battleOver == true)
 			{
@@ -137,11 +137,11 @@ public class gongjicat : MonoBehaviour {
 		if(sliderblood2.value == 0)
 		{
 			anim.SetInteger("Action", 3);
-			GUIStyle bb = new GUIStyle(); 
-			bb.normal.background = null;    //这是设置背景填充的 
-			bb.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
-			bb.fontSize = 40;       //当然，这是字体大小 
-			GUI.Label (new Rect(200,100,80,60),"战斗失败！",bb);
+			GUIStyle labelStyle = new GUIStyle(); 
+			labelStyle.normal.background = null;    //这是设置背景填充的 
+			labelStyle.normal.textColor = new Color(0,0,0);   //设置字体颜色的 
+			labelStyle.fontSize = 40;       //当然，这是字体大小 
+			GUI.Label (new Rect(200,100,80,60),"战斗失败！",labelStyle);
 			StartCoroutine(this.wait5(2.0f));
 			if(battleOver == true)
 			{
