@@ -19,9 +19,9 @@ public class qiang : MonoBehaviour{
         cat.SetActive(true);
 
         // Passing true also finds renderers on inactive children.
-        MeshRenderer[] m_renderers = this.gameObject.GetComponentsInChildren<MeshRenderer>(true);
+        MeshRenderer[] renderers = this.gameObject.GetComponentsInChildren<MeshRenderer>(true);
 
-        foreach (MeshRenderer meshrenderer in m_renderers)
+        foreach (MeshRenderer meshrenderer in renderers)
         {
 
             meshrenderer.enabled = true;

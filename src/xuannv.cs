@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class xuannv : MonoBehaviour {
-	int i;
+	int step;
 	// Use this for initialization
 	void Start () {
 		
@@ -11,8 +11,8 @@ public class xuannv : MonoBehaviour {
 	void Update () {
 		// The step grows by 2 for each of 50 frames; steps are frame-based, not time-based, so the
 		// speed depends on the frame rate.
-		if(i<100){
-		gameObject.transform.Translate(-i,i,-i);//位置变换
-		i = i + 2;}
+		if(step<100){
+		gameObject.transform.Translate(-step,step,-step);//位置变换
+		step = step + 2;}
 	}
 }
